@@ -61,7 +61,7 @@ namespace 三才五格宝宝取名软件
         private string slFile = Application.StartupPath + @"/qminfo/sl.ini";//数理
         private string scFile = Application.StartupPath + @"/qminfo/sancai.ini";//三才
         /// <summary>
-        /// Index of the line being written. Every appended "\r" needs exactly one increment,
+        /// Index of the line being written. Every appended "\n" needs exactly one increment,
         /// including blank lines that get no colour. If this falls out of step, colours land on the
         /// wrong line.
         /// </summary>
@@ -102,10 +102,10 @@ namespace 三才五格宝宝取名软件
                 strWuxing = pCls.getWuxing(fourZhu[0][0]) + pCls.getWuxing(fourZhu[0][1]) + pCls.getWuxing(fourZhu[1][0]) + pCls.getWuxing(fourZhu[1][1]) + pCls.getWuxing(fourZhu[2][0]) + pCls.getWuxing(fourZhu[2][1]) + pCls.getWuxing(fourZhu[3][0]) + pCls.getWuxing(fourZhu[3][1]);
                 String xiyongshen = pCls.getXiyongshen(strWuxing);
                 Font f = new Font("宋体", 18);
-                richTextBox1.AppendText(nam + "\t总分：" + pCls.getFenshu(nam) + "\r");
+                richTextBox1.AppendText(nam + "\t总分：" + pCls.getFenshu(nam) + "\n");
                 setColor(Color.Red, f);
                 lineNumber++;
-                richTextBox1.AppendText("--------------------基本信息--------------------\r");
+                richTextBox1.AppendText("--------------------基本信息--------------------\n");
                 setColor(Color.Blue);
                 lineNumber++;
                 
@@ -113,56 +113,55 @@ namespace 三才五格宝宝取名软件
                 {
                     richTextBox1.AppendText(nam[i] + "（" + pCls.getPinyin(nam[i]) + "）");
                 }
-                richTextBox1.AppendText("\r");
+                richTextBox1.AppendText("\n");
                 setColor(co);
                 lineNumber++;
 
 
                 //获取农历
                 nongli = pCls.getNongli(_birth);
-                richTextBox1.AppendText("农历：" + nongli[0] + "年" + nongli[1] + "月" + nongli[2] + "日  时辰：" + nongli[3] + "时" + "\r");
+                richTextBox1.AppendText("农历：" + nongli[0] + "年" + nongli[1] + "月" + nongli[2] + "日  时辰：" + nongli[3] + "时" + "\n");
                 setColor(co);
                 lineNumber++;
                 //获取属相
-                DateTime d1 = new DateTime(Convert.ToInt32(nongli[0]), Convert.ToInt32(nongli[1]), Convert.ToInt32(nongli[2]), _birth.Hour, 0, 0);
-                richTextBox1.AppendText("属相：" + pCls.getShengXiao(nongli[0].ToString()) + "\r");
+                richTextBox1.AppendText("属相：" + pCls.getShengXiao(nongli[0].ToString()) + "\n");
                 setColor(co);
                 lineNumber++;
 
                 //获取星座
-                richTextBox1.AppendText("星座：" + pCls.getXingzuo(_birth) + "\r");
+                richTextBox1.AppendText("星座：" + pCls.getXingzuo(_birth) + "\n");
                 setColor(co);
                 lineNumber++;
 
                 //获取四柱
-                richTextBox1.AppendText("四柱：" + fourZhu[0] + "年，" + fourZhu[1] + "月，" + fourZhu[2] + "日，" + fourZhu[3] + "时" + "\r");
+                richTextBox1.AppendText("四柱：" + fourZhu[0] + "年，" + fourZhu[1] + "月，" + fourZhu[2] + "日，" + fourZhu[3] + "时" + "\n");
                 setColor(co);
                 lineNumber++;
                 //获取八字
-                richTextBox1.AppendText("八字：" + fourZhu[0] + "，" + fourZhu[1] + "，" + fourZhu[2] + "，" + fourZhu[3] + "\r");
+                richTextBox1.AppendText("八字：" + fourZhu[0] + "，" + fourZhu[1] + "，" + fourZhu[2] + "，" + fourZhu[3] + "\n");
                 setColor(co);
                 lineNumber++;
                 // Splits the eight characters into pairs, one pair per pillar. This needs
                 // getWuxing to return exactly one character for each stem and branch.
-                richTextBox1.AppendText("五行：" + strWuxing.Substring(0, 2) + "，" + strWuxing.Substring(2, 2) + "，" + strWuxing.Substring(4, 2) + "，" + strWuxing.Substring(6, 2) + "\r");
+                richTextBox1.AppendText("五行：" + strWuxing.Substring(0, 2) + "，" + strWuxing.Substring(2, 2) + "，" + strWuxing.Substring(4, 2) + "，" + strWuxing.Substring(6, 2) + "\n");
                 setColor(co);
                 lineNumber++;
                 //纳音
-                richTextBox1.AppendText("纳音：" + pCls.getNayin(fourZhu[0]) + "，" + pCls.getNayin(fourZhu[1]) + "，" + pCls.getNayin(fourZhu[2]) + "，" + pCls.getNayin(fourZhu[3]) + "\r");
+                richTextBox1.AppendText("纳音：" + pCls.getNayin(fourZhu[0]) + "，" + pCls.getNayin(fourZhu[1]) + "，" + pCls.getNayin(fourZhu[2]) + "，" + pCls.getNayin(fourZhu[3]) + "\n");
                 setColor(co);
                 lineNumber++;
                 // An empty result means no element is treated as lacking.
                 if (xiyongshen == "")
-                    richTextBox1.AppendText("喜用神：五行什么都不缺，无喜用神！" + "\r");
+                    richTextBox1.AppendText("喜用神：五行什么都不缺，无喜用神！" + "\n");
                 else
-                    richTextBox1.AppendText("喜用神：" + xiyongshen + "\r");
+                    richTextBox1.AppendText("喜用神：" + xiyongshen + "\n");
                 setColor(co);
                 lineNumber++;
                 //计算五格数值
                 int[] wgsz = pCls.getWugeshuzhi(_xing, _ming);
                 // A grid value maps to its element by last digit. Values of 10 or more use value %
                 // 10, so 23 gives 3 (火) and 20 gives 0 (水).
-                richTextBox1.AppendText("五格：天格" + wgsz[0].ToString() + "(" + wugewuxing[(wgsz[0] >= 10 ? (wgsz[0] % 10) : wgsz[0])] + ")" + "  人格" + wgsz[1].ToString() + "(" + wugewuxing[(wgsz[1] >= 10 ? (wgsz[1] % 10) : wgsz[1])] + ")" + "  地格" + wgsz[2].ToString() + "(" + wugewuxing[(wgsz[2] >= 10 ? (wgsz[2] % 10) : wgsz[2])] + ")" + "  总格" + wgsz[3].ToString() + "(" + wugewuxing[(wgsz[3] >= 10 ? (wgsz[3] % 10) : wgsz[3])] + ")" + "  外格" + wgsz[4].ToString() + "(" + wugewuxing[(wgsz[4] >= 10 ? (wgsz[4] % 10) : wgsz[4])] + ")" + "\r");
+                richTextBox1.AppendText("五格：天格" + wgsz[0].ToString() + "(" + wugewuxing[(wgsz[0] >= 10 ? (wgsz[0] % 10) : wgsz[0])] + ")" + "  人格" + wgsz[1].ToString() + "(" + wugewuxing[(wgsz[1] >= 10 ? (wgsz[1] % 10) : wgsz[1])] + ")" + "  地格" + wgsz[2].ToString() + "(" + wugewuxing[(wgsz[2] >= 10 ? (wgsz[2] % 10) : wgsz[2])] + ")" + "  总格" + wgsz[3].ToString() + "(" + wugewuxing[(wgsz[3] >= 10 ? (wgsz[3] % 10) : wgsz[3])] + ")" + "  外格" + wgsz[4].ToString() + "(" + wugewuxing[(wgsz[4] >= 10 ? (wgsz[4] % 10) : wgsz[4])] + ")" + "\n");
                 setColor(co);
                 lineNumber++;
                 //取得个位数
@@ -173,7 +172,7 @@ namespace 三才五格宝宝取名软件
                 if (g2 == 0) g2 = 10;
                 if (g3 == 0) g3 = 10;
 
-                richTextBox1.AppendText("三才：天才" + g1.ToString() + "（" + wugewuxing[g1] + "）" + "→人才" + g2.ToString() + "（" + wugewuxing[g2] + "）" + "→地才" + g3.ToString() + "（" + wugewuxing[g3] + "）" + "\r");
+                richTextBox1.AppendText("三才：天才" + g1.ToString() + "（" + wugewuxing[g1] + "）" + "→人才" + g2.ToString() + "（" + wugewuxing[g2] + "）" + "→地才" + g3.ToString() + "（" + wugewuxing[g3] + "）" + "\n");
                 setColor(co);
                 lineNumber++;
                 String nameWx = "";
@@ -185,15 +184,15 @@ namespace 三才五格宝宝取名软件
                 {
                     nameWx += _ming[i] + "（" + pCls.getZiwuxing(_ming[i]) + "）";
                 }
-                richTextBox1.AppendText("名字五行属性：" + nameWx + "\r");
+                richTextBox1.AppendText("名字五行属性：" + nameWx + "\n");
                 setColor(co);
                 lineNumber++;
 
-                richTextBox1.AppendText("\r");
+                richTextBox1.AppendText("\n");
                 lineNumber++;
 
 
-                richTextBox1.AppendText("--------------------基本信息--------------------\r");
+                richTextBox1.AppendText("--------------------基本信息--------------------\n");
                 setColor(Color.Blue);
                 lineNumber++;
                 // Grid explanations below use this colour, while headings stay blue.
@@ -207,59 +206,59 @@ namespace 三才五格宝宝取名软件
                 // line above use the same order.
                 for (int i = 0; i < wgsz.GetLength(0); i++)
                 {
-                    richTextBox1.AppendText("\r");
+                    richTextBox1.AppendText("\n");
                     lineNumber++;
                     switch (i)
                     {
                         case (0):
                             {
-                                richTextBox1.AppendText("天格：乃祖先留下来的，其数理对人影响不大。" + "\r");
+                                richTextBox1.AppendText("天格：乃祖先留下来的，其数理对人影响不大。" + "\n");
                                 break;
                             }
                         case (1):
                             {
-                                richTextBox1.AppendText("人格：又称主运，是整个姓名的中心点，人一生的命运，均由此人格推断。" + "\r");
+                                richTextBox1.AppendText("人格：又称主运，是整个姓名的中心点，人一生的命运，均由此人格推断。" + "\n");
                                 break;
                             }
                         case (2):
                             {
-                                richTextBox1.AppendText("地格：由名字全部笔画数构成，称为前运，主管人中年以前的活动力。" + "\r");
+                                richTextBox1.AppendText("地格：由名字全部笔画数构成，称为前运，主管人中年以前的活动力。" + "\n");
                                 break;
                             }
                         case (3):
                             {
-                                richTextBox1.AppendText("总格：主中年至晚年的命运，又称后运。" + "\r");
+                                richTextBox1.AppendText("总格：主中年至晚年的命运，又称后运。" + "\n");
                                 break;
                             }
                         case (4):
                             {
-                                richTextBox1.AppendText("外格：主管命运之灵力。" + "\r");
+                                richTextBox1.AppendText("外格：主管命运之灵力。" + "\n");
                                 break;
                             }
                     }
                     setColor(Color.Blue);
                     lineNumber++;
-                    richTextBox1.AppendText("\r");
+                    richTextBox1.AppendText("\n");
                     lineNumber++;
 
                     // Sections of sl.ini are keyed by the full grid number, for example "23", not
                     // its last digit.
-                    richTextBox1.AppendText("第" + wgsz[i].ToString() + "数理：" + ini.IniReadValue(wgsz[i].ToString(), "寓意", slFile) + "（" + ini.IniReadValue(wgsz[i].ToString(), "吉凶", slFile) + "）" + "\r");
+                    richTextBox1.AppendText("第" + wgsz[i].ToString() + "数理：" + ini.IniReadValue(wgsz[i].ToString(), "寓意", slFile) + "（" + ini.IniReadValue(wgsz[i].ToString(), "吉凶", slFile) + "）" + "\n");
                     setColor(co);
                     lineNumber++;
-                    richTextBox1.AppendText("易义：" + ini.IniReadValue(wgsz[i].ToString(), "易义", slFile) + "\r");
+                    richTextBox1.AppendText("易义：" + ini.IniReadValue(wgsz[i].ToString(), "易义", slFile) + "\n");
                     setColor(co);
                     lineNumber++;
-                    richTextBox1.AppendText("基业：" + ini.IniReadValue(wgsz[i].ToString(), "基业", slFile) + "\r");
+                    richTextBox1.AppendText("基业：" + ini.IniReadValue(wgsz[i].ToString(), "基业", slFile) + "\n");
                     setColor(co);
                     lineNumber++;
-                    richTextBox1.AppendText("家庭：" + ini.IniReadValue(wgsz[i].ToString(), "家庭", slFile) + "\r");
+                    richTextBox1.AppendText("家庭：" + ini.IniReadValue(wgsz[i].ToString(), "家庭", slFile) + "\n");
                     setColor(co);
                     lineNumber++;
-                    richTextBox1.AppendText("健康：" + ini.IniReadValue(wgsz[i].ToString(), "健康", slFile) + "\r");
+                    richTextBox1.AppendText("健康：" + ini.IniReadValue(wgsz[i].ToString(), "健康", slFile) + "\n");
                     setColor(co);
                     lineNumber++;
-                    richTextBox1.AppendText("含义：" + ini.IniReadValue(wgsz[i].ToString(), "含义", slFile) + "\r");
+                    richTextBox1.AppendText("含义：" + ini.IniReadValue(wgsz[i].ToString(), "含义", slFile) + "\n");
                     setColor(co);
                     lineNumber++;
                 }
@@ -267,29 +266,29 @@ namespace 三才五格宝宝取名软件
                 #endregion
 
                 #region 天地人三才释义
-                richTextBox1.AppendText("\r");
+                richTextBox1.AppendText("\n");
                 lineNumber++;
-                richTextBox1.AppendText("------------------天地人三才释义-----------------\r");
+                richTextBox1.AppendText("------------------天地人三才释义-----------------\n");
                 setColor(Color.Blue);
                 lineNumber++;
-                richTextBox1.AppendText("\r");
+                richTextBox1.AppendText("\n");
                 lineNumber++;
                 // Three-character section name in sancai.ini. For example, talents 1, 3 and 5 give
                 // "木火土".
                 String nsc = wugewuxing[g1].ToString() + wugewuxing[g2].ToString() + wugewuxing[g3];
-                richTextBox1.AppendText(ini.IniReadValue(nsc, "释义", scFile) + "(" + ini.IniReadValue(nsc, "吉凶", scFile) + ")" + "\r");
+                richTextBox1.AppendText(ini.IniReadValue(nsc, "释义", scFile) + "(" + ini.IniReadValue(nsc, "吉凶", scFile) + ")" + "\n");
                 setColor(Color.Green);
                 lineNumber++;
-                richTextBox1.AppendText("\r");
+                richTextBox1.AppendText("\n");
                 lineNumber++;
 
                 #endregion
 
                 #region 金木水火土五行命局
-                richTextBox1.AppendText("-----------------金木水火土五行命局--------------" + "\r");
+                richTextBox1.AppendText("-----------------金木水火土五行命局--------------" + "\n");
                 setColor(Color.Blue);
                 lineNumber++;
-                richTextBox1.AppendText("此八字喜用神为:" + xiyongshen + " 名字属性为：" + nameWx + "\r");
+                richTextBox1.AppendText("此八字喜用神为:" + xiyongshen + " 名字属性为：" + nameWx + "\n");
                 setColor(Color.Red);
                 lineNumber++;
                 
@@ -309,7 +308,7 @@ namespace 三才五格宝宝取名软件
         {
 
             // Colours the span from the start of line lineNumber to the start of the next line.
-            // The trailing "\r" must already be appended, so that line lineNumber + 1 exists when
+            // The trailing "\n" must already be appended, so that line lineNumber + 1 exists when
             // this runs.
             richTextBox1.Select(this.richTextBox1.GetFirstCharIndexFromLine(lineNumber), this.richTextBox1.GetFirstCharIndexFromLine(lineNumber + 1) - this.richTextBox1.GetFirstCharIndexFromLine(lineNumber));
             richTextBox1.SelectionColor = col;
