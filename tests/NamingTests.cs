@@ -58,7 +58,7 @@ namespace Tests
             box.Select(box.GetFirstCharIndexFromLine(Array.IndexOf(lines, "第11数理：新生向荣（吉）")), 1);
             Assert.Equal(Color.Tomato.ToArgb(), box.SelectionColor.ToArgb());
 
-            Field(frm, "buttonX1").FieldType.GetMethod("PerformClick").Invoke(Field(frm, "buttonX1").GetValue(frm), null);
+            ((Button)Field(frm, "buttonX1").GetValue(frm)).PerformClick();
             Assert.Equal(box.Text, Clipboard.GetText());
             frm.Close();
 
@@ -146,7 +146,7 @@ namespace Tests
                     last = fen;
                     int[] wg = p.getWugeshuzhi("王", name.Substring(1));
                     Assert.DoesNotContain("凶", new[] { wg[1], wg[2], wg[3] }.Select(g => ini.IniReadValue(g.ToString(), "吉凶", Data + "sl.ini")));
-                    string sancai = string.Concat(wg.Take(3).Select(g => "水木木火火土土金金水"[g % 10]));
+                    string sancai = string.Concat(wg.Take(3).Select(g => PubCls.Wugewuxing[g % 10]));
                     Assert.NotEqual("凶", ini.IniReadValue(sancai, "吉凶", Data + "sancai.ini"));
                 }
             }

@@ -16,7 +16,10 @@ namespace quming
         private const string Zhi = "子丑寅卯辰巳午未申酉戌亥";
         private const string GanWuxing = "木木火火土土金金水水";
         private const string ZhiWuxing = "水土木木土火火土金金土水";
-        private const string Wugewuxing = "水木木火火土土金金水";
+        /// <summary>
+        /// 数的五行，按个位数：1–2 木，3–4 火，5–6 土，7–8 金，9、0 水
+        /// </summary>
+        public const string Wugewuxing = "水木木火火土土金金水";
         private static readonly string[] Nayin = ("海中金 炉中火 大林木 路旁土 剑锋金 山头火 涧下水 城头土 白蜡金 杨柳木 泉中水 屋上土 霹雳火 松柏木 长流水 " +
             "砂中金 山下火 平地木 壁上土 金箔金 覆灯火 天河水 大驿土 钗钏金 桑柘木 大溪水 沙中土 天上火 石榴木 大海水").Split(' ');
         private static readonly int[] XingzuoStart = { 20, 19, 21, 20, 21, 22, 23, 23, 23, 24, 23, 22 };

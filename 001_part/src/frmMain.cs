@@ -55,7 +55,6 @@ namespace 三才五格宝宝取名软件
             List<char> zi3 = fixed3 ? new List<char> { frm.Zi[0] } : ziList;
             string slFile = PubCls.DataPath + "sl.ini";
             string scFile = PubCls.DataPath + "sancai.ini";
-            string wugewuxing = "水木木火火土土金金水";
             List<KeyValuePair<string, int>> names = new List<KeyValuePair<string, int>>();
             foreach (char c2 in zi2)
             {
@@ -65,7 +64,7 @@ namespace 三才五格宝宝取名软件
                     int[] wgsz = this.pCls.getWugeshuzhi(this._xing, ming);
                     if (this.ini.IniReadValue(wgsz[1].ToString(), "吉凶", slFile) == "凶" || this.ini.IniReadValue(wgsz[2].ToString(), "吉凶", slFile) == "凶" || this.ini.IniReadValue(wgsz[3].ToString(), "吉凶", slFile) == "凶")
                         continue;
-                    string sancai = "" + wugewuxing[wgsz[0] % 10] + wugewuxing[wgsz[1] % 10] + wugewuxing[wgsz[2] % 10];
+                    string sancai = "" + PubCls.Wugewuxing[wgsz[0] % 10] + PubCls.Wugewuxing[wgsz[1] % 10] + PubCls.Wugewuxing[wgsz[2] % 10];
                     if (this.ini.IniReadValue(sancai, "吉凶", scFile) == "凶")
                         continue;
                     names.Add(new KeyValuePair<string, int>(this._xing + ming, this.pCls.getFenshu(this._xing + ming)));
