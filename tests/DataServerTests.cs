@@ -38,6 +38,10 @@ namespace Tests
                     string[] lines = output.ToString().Split('\n');
                     Assert.Equal(new[] { "2 李思涵", "3 张浩然", "total 3" }, new[] { lines[0], lines[1], lines[2] });
                     Assert.StartsWith("SqlException: no such table: no_such_table", lines[3]);
+
+                    // A failed statement gives its connection back: with a pool of one, the second failure is the same error, not a pool timeout.
+                    string one = "Server=127.0.0.1," + port + ";User ID=sa;Password=x;Max Pool Size=1;Connect Timeout=3";
+                    for (int i = 0; i < 2; i++) Assert.Throws<System.Data.SqlClient.SqlException>(() => new DataServer.SqlServer().Execute("SELECT * FROM no_such_table", one, null));
                 }
                 finally
                 {

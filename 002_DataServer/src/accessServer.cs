@@ -40,10 +40,13 @@ namespace DataServer
 		{
 			System.Data.OleDb.OleDbCommand	ObjCmd	= new System.Data.OleDb.OleDbCommand(cmdString,new System.Data.OleDb.OleDbConnection(connString));
 			if(pars!=null)	ObjCmd.Parameters.AddRange(pars);
-			ObjCmd.Connection.Open();	
-			ObjCmd.ExecuteNonQuery();	
-			ObjCmd.Connection.Close();	
-			ObjCmd.Dispose();
+			try{
+				ObjCmd.Connection.Open();	
+				ObjCmd.ExecuteNonQuery();	
+			}finally{
+				ObjCmd.Connection.Close();	
+				ObjCmd.Dispose();
+			}
 			return true;
 		}
 		
@@ -59,10 +62,13 @@ namespace DataServer
 			inRes= -1;
 			System.Data.OleDb.OleDbCommand	ObjCmd	= new System.Data.OleDb.OleDbCommand(cmdString,new System.Data.OleDb.OleDbConnection(connString));
 			if(pars!=null)	ObjCmd.Parameters.AddRange(pars);
-			ObjCmd.Connection.Open();	
-			inRes = ObjCmd.ExecuteNonQuery();	
-			ObjCmd.Connection.Close();	
-			ObjCmd.Dispose();
+			try{
+				ObjCmd.Connection.Open();	
+				inRes = ObjCmd.ExecuteNonQuery();	
+			}finally{
+				ObjCmd.Connection.Close();	
+				ObjCmd.Dispose();
+			}
 			return inRes;
 		}		
 

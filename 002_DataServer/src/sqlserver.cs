@@ -44,12 +44,15 @@ namespace DataServer
 		{
 			System.Data.SqlClient.SqlCommand	ObjCmd	= new System.Data.SqlClient.SqlCommand(cmdString,new System.Data.SqlClient.SqlConnection(connString));
 			if(pars!=null)	ObjCmd.Parameters.AddRange(pars);
-			// Any exception from Open or ExecuteNonQuery escapes before Close, leaving the
-			// connection open; the result is never false.
-			ObjCmd.Connection.Open();	
-			ObjCmd.ExecuteNonQuery();	
-			ObjCmd.Connection.Close();	
-			ObjCmd.Dispose();
+			// Any exception from Open or ExecuteNonQuery reaches the caller after the connection
+			// is closed; the result is never false.
+			try{
+				ObjCmd.Connection.Open();	
+				ObjCmd.ExecuteNonQuery();	
+			}finally{
+				ObjCmd.Connection.Close();	
+				ObjCmd.Dispose();
+			}
 			return true;
 		}
 
