@@ -89,7 +89,7 @@ namespace 三才五格宝宝取名软件
         private void checkName()
         {
             // An exception stops the report where it is. Lines already appended stay in the box,
-            // and no message is shown.
+            // and its message is shown.
             try
             {
                 String nam = _xing + _ming;
@@ -192,7 +192,7 @@ namespace 三才五格宝宝取名软件
                 lineNumber++;
 
 
-                richTextBox1.AppendText("--------------------基本信息--------------------\n");
+                richTextBox1.AppendText("-------------------五格数理解释-------------------\n");
                 setColor(Color.Blue);
                 lineNumber++;
                 // Grid explanations below use this colour, while headings stay blue.
@@ -295,8 +295,9 @@ namespace 三才五格宝宝取名软件
                 #endregion
                 #endregion
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
