@@ -47,12 +47,11 @@ namespace 三才五格宝宝取名软件
             }
             else
             {
-                DateTime fToday = this.dateTimeInput1.Value;
+                DateTime birthDate = this.dateTimeInput1.Value;
                 // Hour and minute come from SelectedIndex, not the item text, which works only
                 // because setControl adds 0–23 and 0–59 in order. Reordering those lists breaks
                 // this, and an index of -1 would make the DateTime constructor throw.
-                DateTime time = new DateTime(fToday.Year, fToday.Month, fToday.Day, this.cBoxHour.SelectedIndex, this.cBoxMinute.SelectedIndex, 0);
-                this._birth = time;
+                this._birth = new DateTime(birthDate.Year, birthDate.Month, birthDate.Day, this.cBoxHour.SelectedIndex, this.cBoxMinute.SelectedIndex, 0);
                 this._xing = this.tBoxXing.Text;
                 // Index 0 is the first item, "男", so any other index is read as "女".
                 this._sex = this.cBoxSex.SelectedIndex == 0 ? "男" : "女";
@@ -90,7 +89,7 @@ namespace 三才五格宝宝取名软件
             base.Dispose(disposing);
         }
 
-        private void frmJibenxinxi_Load(object sender, EventArgs e)
+        private void frmChaojiInfo_Load(object sender, EventArgs e)
         {
             this.setControl();
         }
@@ -307,7 +306,7 @@ namespace 三才五格宝宝取名软件
             base.Name = "frmChaojiInfo";
             base.StartPosition = FormStartPosition.CenterParent;
             this.Text = "基本信息";
-            base.Load += new EventHandler(this.frmJibenxinxi_Load);
+            base.Load += new EventHandler(this.frmChaojiInfo_Load);
             this.panelEx1.ResumeLayout(false);
             this.panelEx1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dateTimeInput1)).EndInit();

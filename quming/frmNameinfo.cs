@@ -124,7 +124,7 @@ namespace 三才五格宝宝取名软件
                 setColor(co);
                 lineNumber++;
                 //获取属相
-                richTextBox1.AppendText("属相：" + pCls.getShengXiao(nongli[0].ToString()) + "\n");
+                richTextBox1.AppendText("属相：" + pCls.getShengXiao(nongli[0]) + "\n");
                 setColor(co);
                 lineNumber++;
 
